@@ -6,6 +6,13 @@ using System.IO.Ports;
 
 namespace SerialSetting
 {
+	public enum EndCode
+	{
+		CR,
+		LF,
+		CRLF
+	}
+
 	// for SerialCommunication
 	public class CommData
 	{

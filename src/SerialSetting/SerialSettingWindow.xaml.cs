@@ -66,7 +66,7 @@ namespace SerialSetting
             // must end in exactly "bps"; "38400bps" parses to 38400.
             int baudRate = int.Parse(tmpBarudRate.Substring(0, tmpBarudRate.Length - 3));
 
-            if (commManager.connect(portName, baudRate))
+            if (commManager.Open(portName, baudRate, 1000, EndCode.CR))
             {
                 btConnect.IsEnabled = false;
                 btDisConnect.IsEnabled = true;
@@ -83,7 +83,7 @@ namespace SerialSetting
         {
             // The buttons and the log line change only when disconnecting succeeds; on failure the
             // window stays as it was.
-            if (commManager.disConnect())
+            if (commManager.Close())
             {
                 btConnect.IsEnabled = true;
                 btDisConnect.IsEnabled = false;

@@ -7,23 +7,6 @@ namespace RENBEVIO.Model
 
     }
 
-    class VacuumGauge : Gauge, INotifyPropertyChanged
-    {
-        public event PropertyChangedEventHandler PropertyChanged;
-        /// <summary>
-        /// The name passed in must match the property name exactly, or bindings will not refresh.
-        /// The null check covers the case where no handler is attached.
-        /// </summary>
-        protected void NotifyPropertyChanged(string info)
-        {
-            if (PropertyChanged != null)
-            {
-                PropertyChanged(this, new PropertyChangedEventArgs(info));
-            }
-        }
-
-    }
-
     class SWU : VacuumGauge
     {
         public const int BAUD_RATE = 38400;

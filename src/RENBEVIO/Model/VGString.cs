@@ -10,7 +10,7 @@ namespace RENBEVIO.Model
         /// 영문 ERROR문구
         /// </summary>
         public static string ERROR_PS = "Filament short circuit error";
-        public static string ERROR_PS_SPU = "PU filament short circuit error";
+        public static string ERROR_PS_SPU = "SPU filament short circuit error";
         public static string ERROR_PS_SWU = "SWU filament short circuit error";
         public static string ERROR_PF = "Filament burn out error";
         public static string ERROR_PF_SPU = "SPU filament burn out error";

@@ -1,4 +1,3 @@
-using UL_MOBI.Control;
 using System;
 using System.Linq;
 using System.Windows.Media;
