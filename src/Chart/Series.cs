@@ -921,7 +921,7 @@ namespace Chart
                                     }
                                 }
                             }
-                            catch (IndexOutOfRangeException)
+                            catch (ArgumentOutOfRangeException)
                             {
 
                             }
