@@ -235,7 +235,8 @@ namespace RENBEVIO
         private void DrawChart(double time)
         {
             LineChart chart = monitorControl.pressureChart;
-            chart.drawChart(Math.Max(0, time - chart.GetHorizontalShowRange()), 1);
+            double span = chart.GetHorizontalShowRange();
+            chart.drawChart(Math.Max(0, time - span), (int)(span / ChartParam.MIN1));
         }
 
         private void QueueCommand(string cmd)
@@ -353,12 +354,13 @@ namespace RENBEVIO
 
         /// <summary>
         /// Keeps the number of decades shown and puts the decade of the current pressure in their
-        /// middle.
+        /// middle, moved back inside the chart's range where it would reach past one end.
         /// </summary>
         private void monitorControl_BtChartRangeCenterClick(object sender, RoutedEventArgs e)
         {
             double decades = GetDecade(mVacuumGauge.PChartRangeMax) - GetDecade(mVacuumGauge.PChartRangeMin);
             double min = Math.Floor(Math.Log10(mVacuumGauge.CurrentPressure)) - Math.Floor((decades - 1) / 2);
+            min = Math.Max(GetDecade(VacuumGauge.PRESSURE_RANGE_SWU.CHART_MIN), Math.Min(min, GetDecade(VacuumGauge.PRESSURE_RANGE_SWU.CHART_MAX) - decades));
             SetPChartRange(min, min + decades);
         }
 
