@@ -16,7 +16,7 @@ class ChartUtil
             tb.Text,
             CultureInfo.CurrentCulture,
             FlowDirection.LeftToRight,
-            new Typeface(tb.FontFamily .FamilyNames.ToString()),
+            new Typeface(tb.FontFamily.Source),
             tb.FontSize,
             new SolidColorBrush());
         double width = formattedText.WidthIncludingTrailingWhitespace;
@@ -28,7 +28,7 @@ class ChartUtil
             tb.Text,
             CultureInfo.CurrentCulture,
             FlowDirection.LeftToRight,
-            new Typeface(tb.FontFamily.FamilyNames.ToString()),
+            new Typeface(tb.FontFamily.Source),
             tb.FontSize,
             new SolidColorBrush());
 
@@ -48,7 +48,7 @@ class ChartUtil
             tb.Text,
             CultureInfo.CurrentCulture,
             FlowDirection.LeftToRight,
-            new Typeface(tb.FontFamily.FamilyNames.ToString()),
+            new Typeface(tb.FontFamily.Source),
             tb.FontSize,
             new SolidColorBrush());
 

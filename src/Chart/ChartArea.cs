@@ -54,8 +54,7 @@ namespace Chart
                 // fill's extent and the stroke geometry the same either way.
                 mPolygon.Stroke =  new SolidColorBrush(Colors.Transparent);
             }
-            // borderThickness is not applied here; the stroke is always 1.
-            mPolygon.StrokeThickness = 1;
+            mPolygon.StrokeThickness = borderThickness;
 
             //描画座標
             PointCollection mPointCollection = new PointCollection();

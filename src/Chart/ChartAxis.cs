@@ -146,17 +146,14 @@ namespace Chart {
 
                             if (mChartParam.VerticalAxisScaleNum != -1) {
                                 double i_height = mChartParam.ChartAreaHeightSize / (mChartParam.VerticalAxisScaleNum + 1);
-                                // On the right axis, OUTSIDE subtracts scaleLength, so the tick
-                                // points into the plot. This is the reverse of the other three
-                                // sides.
                                 if (scaleSide == OUTSIDE) {
                                     tmp.X1 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize;
-                                    tmp.X2 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize - scaleLength;
+                                    tmp.X2 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize + scaleLength;
                                     tmp.Y1 = mChartParam.ChartAreaTopPosition + i_height * i;
                                     tmp.Y2 = mChartParam.ChartAreaTopPosition + i_height * i;
                                 } else {
                                     tmp.X1 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize;
-                                    tmp.X2 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize + scaleLength;
+                                    tmp.X2 = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize - scaleLength;
                                     tmp.Y1 = mChartParam.ChartAreaTopPosition + i_height * i;
                                     tmp.Y2 = mChartParam.ChartAreaTopPosition + i_height * i;
                                 }
@@ -180,10 +177,9 @@ namespace Chart {
                 case BOTTOM:
                     if (mChartParam.HorizontalAxisTitleShow) {
                         block.Text = mChartParam.HorizontalAxisTitle;
-                        // The label is centred near the middle of the plot and then shifted right
-                        // by half its own width. Changing either term moves the title's horizontal
-                        // position.
-                        double left = ((mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize) / 2) + mChartParam.ChartAreaLeftPosition + ChartUtil.MeasureTextWidth(block) / 2;
+                        // The label is centred on the middle of the plot: its left edge is half
+                        // its own width left of the centre.
+                        double left = mChartParam.ChartAreaLeftPosition + mChartParam.ChartAreaWidthSize / 2 - ChartUtil.MeasureTextWidth(block) / 2;
                         // The title sits two font heights plus 10 pixels below the plot, which
                         // leaves room for the tick labels drawn at FontSize/4 below the axis.
                         Double top = mChartParam.ChartAreaTopPosition + mChartParam.ChartAreaHeightSize + mChartParam.FontSize*2 + 10;
@@ -262,17 +258,16 @@ namespace Chart {
                     switch (mChartParam.SeriesScaleType) {
                         case Marker.TYPE_LINEAR:
                             // The maximum is formatted as d.dE+xx and split at 'E' to get the
-                            // leading digit and the exponent. For example, 3.0E+03 gives mantissa
-                            // 3 and exponent 3, and the exponent is then reduced by one.
+                            // mantissa and the exponent. For example, 3.5E+03 gives mantissa 3.5
+                            // and exponent 3, and the exponent is then reduced by one.
                             string[] parts = string.Format("{0:0.0E+00}", mChartParam.VerticalShowRangeMax).Split('E');
                             if (parts.Length > 1) {
-                                int mantissa = (int)double.Parse(parts[0]);
+                                double mantissa = double.Parse(parts[0]);
                                 int exponent = int.Parse(parts[1]) - 1;
-                                // Integer division: with N=4 the step is 10/5 = 2. When N+1
-                                // exceeds 10 the step becomes 0 and every label reads 0. The label
+                                // With N=4 the step is 10/5 = 2, with N=2 it is 10/3. The label
                                 // for row i is mantissa*step*(N+1-i), so the top row shows the
-                                // largest value.
-                                int scaleStep = 10 / (mChartParam.VerticalAxisScaleNum + 1);
+                                // maximum and the rows follow the ticks down to 0.
+                                double scaleStep = 10d / (mChartParam.VerticalAxisScaleNum + 1);
                                 i_h = mChartParam.ChartAreaHeightSize / (mChartParam.VerticalAxisScaleNum + 1);
                                 for (int i = 0; i < mChartParam.VerticalAxisScaleNum + 2; i++) {
                                     TextBlock block = new TextBlock();
@@ -282,16 +277,16 @@ namespace Chart {
                                     block.FontSize = mChartParam.FontSize;
 
                                     // Example with max 3000 and N=4: mantissa 3, step 2, exponent
-                                    // 2. The labels from top to bottom are 30, 24, 18, 12, 6 and
-                                    // 0, each followed by ".0x10+2".
-                                    int labelValue = mantissa * scaleStep * (mChartParam.VerticalAxisScaleNum + 2 - i - 1);
+                                    // 2. The labels from top to bottom are 30.0, 24.0, 18.0, 12.0,
+                                    // 6.0 and 0.0, each followed by "x10+2".
+                                    double labelValue = mantissa * scaleStep * (mChartParam.VerticalAxisScaleNum + 2 - i - 1);
                                     if (exponent == 0) {
-                                        block.Text = string.Format("{0:0}.0x10+0", labelValue);
+                                        block.Text = string.Format("{0:0.0}x10+0", labelValue);
                                     } else {
                                         // The custom format "+#; -#" gives "+2" for positive
                                         // values and " -2", with a leading space, for negative
                                         // ones.
-                                        block.Text = string.Format("{0:0}.0x10{1:0}", labelValue, exponent.ToString("+#; -#"));
+                                        block.Text = string.Format("{0:0.0}x10{1:0}", labelValue, exponent.ToString("+#; -#"));
                                     }
                                     double left, top;
                                     if (Environment.Is64BitProcess) {

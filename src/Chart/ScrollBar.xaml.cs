@@ -141,9 +141,9 @@ namespace Chart
 
         public bool IsControlling()
         {
-            // CaptureMouse takes mouse capture as a side effect. It returns whether capture
-            // succeeded.
-            return scrollBar.CaptureMouse();
+            // While the user drags the thumb or holds a button, the mouse is captured within the
+            // scroll bar.
+            return scrollBar.IsMouseCaptureWithin;
         }
     }
 }

@@ -226,9 +226,8 @@ namespace Chart
             //時間情報
             if (startCount != -1 && endCount != -1)
             {
-                // The search starts at startCount + 1, so the reading at startCount itself is
-                // never returned.
-                for (int i = startCount + 1; i < endCount; i++)
+                // endCount is the last visible reading, so the search includes it.
+                for (int i = startCount; i <= endCount; i++)
                 {
                     if (_SeriesData[i].time >= mTime)
                     {
