@@ -91,6 +91,8 @@ namespace RENBEVIO
             {
                 return;
             }
+            // The cursor starts on the first slot that is not fixed.
+            mTargetPos = Math.Max(0, mTextList.FindIndex(data => data.TYPE != TextData.TYPE_FIXED));
 
             // The input grid takes an 8:2 split, with the characters on the top row and the cursor
             // markers on the row below.
@@ -173,7 +175,7 @@ namespace RENBEVIO
 
         /// <summary>
         /// Fills the current slot and then moves right past any fixed characters, and the cursor
-        /// stays put on the last slot.
+        /// stays put on the last slot that is not fixed.
         /// </summary>
         private void AddText(string mChar)
         {
@@ -186,15 +188,16 @@ namespace RENBEVIO
                     current.TYPE = TextData.TYPE_HINT_COMP;
                 }
 
+                int typedPos = mTargetPos;
                 bool found = false;
                 while (!found)
                 {
                     mTargetPos++;
-                    // Past the end, the cursor steps back one, so typing on the final slot just
-                    // overwrites it.
+                    // Past the end, the cursor goes back to the slot just typed, so typing on the
+                    // last slot that is not fixed just overwrites it.
                     if (mTargetPos == mTextList.Count)
                     {
-                        mTargetPos--;
+                        mTargetPos = typedPos;
                         found = true;
                     }
                     else
@@ -209,25 +212,25 @@ namespace RENBEVIO
         }
 
         /// <summary>
-        /// On the last slot with text, this only clears that slot and leaves the cursor there, so
-        /// the next backspace goes back one editable slot and clears it.
+        /// On the last editable slot with text, this only clears that slot and leaves the cursor
+        /// there, so the next backspace goes back one editable slot and clears it.
         /// </summary>
         private void RemoveText()
         {
             if (mTextList.Count > 0)
             {
-                if (mTargetPos == mTextList.Count - 1 && !mTextList[mTargetPos].TEXT.Equals(""))
+                if (mTargetPos == mTextList.FindLastIndex(data => data.TYPE != TextData.TYPE_FIXED) && !mTextList[mTargetPos].TEXT.Equals(""))
                 {
                     mTextList[mTargetPos].TEXT = "";
                 }
-                else if (mTargetPos >= 1)
+                else if (mTargetPos > Math.Max(0, mTextList.FindIndex(data => data.TYPE != TextData.TYPE_FIXED)))
                 {
                     bool found = false;
                     while (!found)
                     {
                         mTargetPos--;
-                        // Stepping below zero undoes the step and stops at slot 0 even when slot 0
-                        // is fixed; going back only starts from position 1 or higher.
+                        // Going back only starts when an editable slot lies before the cursor, so
+                        // this never stops on a fixed slot 0.
                         if (mTargetPos < 0)
                         {
                             mTargetPos++;

@@ -127,9 +127,9 @@ namespace RENBEVIO
         public void InsertFileText(string filename, int no, string text)
         {
             string path = LogFilePath + "/" + filename + Ext;
-            // Keeps only line number no (zero-based) and rewrites the file with that single line;
-            // the text argument is not used.
-            List<string> lines = File.ReadLines(path).Where((line, number) => number == no).ToList();
+            // Inserts text as line number no (zero-based) and rewrites the file with every line.
+            List<string> lines = File.ReadLines(path).ToList();
+            lines.Insert(no, text);
             File.WriteAllLines(path, lines);
         }
 

@@ -24,9 +24,8 @@ namespace RENBEVIO
             if (exponent < 0d)
             {
                 double scale = Math.Pow(10d, Math.Abs(exponent));
-                // The inner Round makes the Floor do nothing, so this rounds to the nearest step
-                // rather than rounding down, e.g. 0.26 with scale 10 gives 0.3.
-                double scaled = Math.Floor(Math.Round(val * scale));
+                // Rounds down to the step, e.g. 0.26 with scale 10 gives 0.2.
+                double scaled = Math.Floor(val * scale);
                 return scaled / scale;
             }
             return Math.Floor(val);

@@ -30,6 +30,24 @@ namespace RENBEVIO.Tests
         }
 
         [Fact]
+        public void InsertFileText_PutsTheTextAtTheLineAndKeepsTheOthers()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            try
+            {
+                FileManager manager = new FileManager();
+                manager.Write(folder, "log", "first\nthird\n", false);
+                manager.InsertFileText("log", 1, "second");
+
+                Assert.Equal(new[] { "first", "second", "third" }, File.ReadAllLines(Path.Combine(folder, "log.csv")));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void GetFleRows_OfAMissingFile_IsMinusOne()
         {
             FileManager manager = new FileManager(Path.GetTempPath(), "log", System.Text.Encoding.ASCII, ".csv");

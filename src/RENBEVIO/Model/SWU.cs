@@ -367,7 +367,7 @@ namespace RENBEVIO.Model
                 case 'F':
 					this.IsEnableFIL = "ON";
 					this.IsEnableDEGAS = "ON";
-					this.FILNum = "1";
+					this.FILNum = "2";
 					break;
                 // Any unrecognised character resets to filament off, degas off and filament "1",
                 // rather than keeping the last state.
@@ -414,9 +414,9 @@ namespace RENBEVIO.Model
                     this.IsEnableSetPoint3 = "OFF";
                     break;
                 case 'C':
-                    this.IsEnableSetPoint1 = "ON";
+                    this.IsEnableSetPoint1 = "OFF";
                     this.IsEnableSetPoint2 = "OFF";
-                    this.IsEnableSetPoint3 = "OFF";
+                    this.IsEnableSetPoint3 = "ON";
                     break;
                 case 'E':
                     this.IsEnableSetPoint1 = "OFF";
@@ -431,7 +431,7 @@ namespace RENBEVIO.Model
                 case 'F':
                     this.IsEnableSetPoint1 = "ON";
                     this.IsEnableSetPoint2 = "ON";
-                    this.IsEnableSetPoint3 = "OFF";
+                    this.IsEnableSetPoint3 = "ON";
                     break;
                 // An unrecognised character here turns all three setpoints off.
                 default:

@@ -264,9 +264,8 @@ namespace RENBEVIO.Model
         /// </summary>
         public void Clear()
         {
-            // These assignments write the backing fields directly, so they raise no
-            // PropertyChanged. Bound views keep showing the old text until each value is set again
-            // through its property.
+            // These assignments write the backing fields directly; the change event for all
+            // properties at the end refreshes bound views.
             mSetpoint1 = "";
             mSetpoint2 = "";
             mSetpoint3 = "";
@@ -279,12 +278,12 @@ namespace RENBEVIO.Model
             mErrorData = "NN";
             mErrorData2 = "0000";
             mElapsedTime = "00:00.000";
-            // ModeNo is the only value reset through its property, so it is the only one here that
-            // notifies the view.
+            // ModeNo is the only value reset through its property.
             ModeNo = -2;
             mAddressNo = "";
             mSettingBaudRateNo = -2;
             mBaudRateNo = -1;
+            NotifyPropertyChanged("");
     }
 
 
@@ -339,7 +338,7 @@ namespace RENBEVIO.Model
 
         public bool IsConnect
         {
-            set { isConnect = value; NotifyPropertyChanged("isConnect"); }
+            set { isConnect = value; NotifyPropertyChanged("IsConnect"); }
             get { return isConnect; }
         }
 
@@ -1200,6 +1199,9 @@ namespace RENBEVIO.Model
 
                 case "BS": ret = false; break;
                 case "BF": ret = true; break;
+
+                case "WPS": ret = false; break;
+                case "WPF": ret = true; break;
 
                 case "RPI": ret = true; break;
 
