@@ -156,57 +156,61 @@ namespace SerialSetting
 		
 		/// <summary>
 		/// SerialPort raises this on a worker thread. ReadTo waits up to ReadTimeout for the
-		/// terminator and throws TimeoutException if it does not come.
+		/// terminator and throws TimeoutException if it does not come. The lock keeps Write from
+		/// replacing commData while a reply is read and handed on.
 		/// </summary>
 		public void OnDataReceived(object sender, SerialDataReceivedEventArgs e)
 		{
-			SerialPort sp = (SerialPort)sender;
-
-			if (commData == null)
+			lock (lockObj)
 			{
-				commData = new CommData();
-			}
+				SerialPort sp = (SerialPort)sender;
 
-			try
-			{
-				switch (_EndCode)
+				if (commData == null)
 				{
-					case EndCode.CR:
-						commData.receiveData = sp.ReadTo("\r");
-						break;
-					case EndCode.LF:
-						commData.receiveData = sp.ReadTo("\n");
-						break;
-					case EndCode.CRLF:
-						commData.receiveData = sp.ReadTo("\r\n");
-						break;
-					default:
-						// With no terminator, whatever bytes are buffered are taken as one reply,
-						// which may be partial.
-						commData.receiveData = sp.ReadExisting();
-						break;
-				}
-				// fuctionPointer로 callback처리
-				if (onDataReceived.Invoke(commData))
-				{
-					_TimeoutCount = 0;
-					isTimeout = false;
-					serialPort.DiscardInBuffer();
-					serialPort.DiscardOutBuffer();
-					commData = null;
+					commData = new CommData();
 				}
 
-			}
-			catch (TimeoutException)
-			{
-				if (_TimeoutCount++ > 3)
+				try
 				{
-					isTimeout = true;
+					switch (_EndCode)
+					{
+						case EndCode.CR:
+							commData.receiveData = sp.ReadTo("\r");
+							break;
+						case EndCode.LF:
+							commData.receiveData = sp.ReadTo("\n");
+							break;
+						case EndCode.CRLF:
+							commData.receiveData = sp.ReadTo("\r\n");
+							break;
+						default:
+							// With no terminator, whatever bytes are buffered are taken as one reply,
+							// which may be partial.
+							commData.receiveData = sp.ReadExisting();
+							break;
+					}
+					// fuctionPointer로 callback처리
+					if (onDataReceived.Invoke(commData))
+					{
+						_TimeoutCount = 0;
+						isTimeout = false;
+						serialPort.DiscardInBuffer();
+						serialPort.DiscardOutBuffer();
+						commData = null;
+					}
+
+				}
+				catch (TimeoutException)
+				{
+					if (_TimeoutCount++ > 3)
+					{
+						isTimeout = true;
+					}
+				}
+				catch (Exception)
+				{
 				}
 			}
-			catch (Exception)
-			{
-            }
 		}
 		
 		public String[] getSerialPortNames()
@@ -220,10 +224,9 @@ namespace SerialSetting
 		/// </summary>
 		public Boolean Open(String portName, int baudRate, int timeout, EndCode endcode)
 		{
-			serialPort = new SerialPort();
-
 			if (isRunning == false)
 			{
+				serialPort = new SerialPort();
 				serialPort.PortName = portName;
 				serialPort.BaudRate = baudRate;
 				serialPort.Parity = Parity.None;
@@ -250,6 +253,7 @@ namespace SerialSetting
 				}
 				catch (Exception)
 				{
+					serialPort.Dispose();
 					return false;
 				}
 			}

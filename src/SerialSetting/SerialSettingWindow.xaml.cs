@@ -27,10 +27,9 @@ namespace SerialSetting
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            // Each time the window loads it starts in the disconnected button state, whatever the
-            // manager's link state is.
-            btDisConnect.IsEnabled = false;
-            btConnect.IsEnabled = true;
+            // The buttons follow the manager's link state each time the window loads.
+            btDisConnect.IsEnabled = commManager.isConnected();
+            btConnect.IsEnabled = !commManager.isConnected();
 
             this.cmbPortName.Items.Clear();
 

@@ -96,6 +96,43 @@ namespace RENBEVIO.Tests
         }
 
         [Fact]
+        public void Write_WhileAReplyIsBeingRead_LeavesTheReplyWithItsCommand()
+        {
+            using GaugeLine line = new GaugeLine();
+            CommManager manager = new CommManager();
+            CommData received = null;
+            ManualResetEventSlim replied = new ManualResetEventSlim();
+            manager.onDataReceived += data => { System.Console.WriteLine($"cb {System.DateTime.Now:ss.fff} [{data.sendCommand}] [{data.receiveData}]"); received ??= data; replied.Set(); return true; };
+            Assert.True(manager.Open(line.SlavePath, 38400, 1000, EndCode.CR));
+            manager.Write(VGCmd.getCommand(VGCmd.CMD_READ_STATUS), VGCmd.CMD_READ_STATUS);
+            line.ReadFrame();
+
+            // The reply comes in two pieces, and the next command is written between them.
+            line.Send(STATUS_REPLY.Substring(0, 14));
+            Thread.Sleep(200);
+            Thread next = new Thread(() => manager.Write(VGCmd.getCommand(VGCmd.CMD_ADJUST_ZERO_POINT), VGCmd.CMD_ADJUST_ZERO_POINT));
+            next.Start();
+            Thread.Sleep(100);
+            line.Send(STATUS_REPLY.Substring(14) + "\r");
+
+            Assert.True(replied.Wait(5000), "no reply reached onDataReceived");
+            Assert.Equal("D", received.sendCommand);
+            Assert.Equal(STATUS_REPLY, received.receiveData);
+            Assert.True(next.Join(5000));
+            manager.Close();
+        }
+
+        [Fact]
+        public void Open_WhileConnected_KeepsTheOpenPortForClose()
+        {
+            using GaugeLine line = new GaugeLine();
+            CommManager manager = new CommManager();
+            Assert.True(manager.Open(line.SlavePath, 38400, 1000, EndCode.CR));
+            Assert.True(manager.Open(line.SlavePath, 38400, 1000, EndCode.CR));
+            Assert.True(manager.Close());
+        }
+
+        [Fact]
         public void Open_OnAPortThatDoesNotExist_ReturnsFalse()
         {
             Assert.False(new CommManager().Open("/dev/no-such-port", 38400, 1000, EndCode.CR));
