@@ -102,7 +102,7 @@ namespace RENBEVIO.Tests
             CommManager manager = new CommManager();
             CommData received = null;
             ManualResetEventSlim replied = new ManualResetEventSlim();
-            manager.onDataReceived += data => { System.Console.WriteLine($"cb {System.DateTime.Now:ss.fff} [{data.sendCommand}] [{data.receiveData}]"); received ??= data; replied.Set(); return true; };
+            manager.onDataReceived += data => { received ??= data; replied.Set(); return true; };
             Assert.True(manager.Open(line.SlavePath, 38400, 1000, EndCode.CR));
             manager.Write(VGCmd.getCommand(VGCmd.CMD_READ_STATUS), VGCmd.CMD_READ_STATUS);
             line.ReadFrame();
