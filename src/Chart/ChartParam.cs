@@ -87,9 +87,9 @@ namespace Chart
 		public Color GridColor { get; set; } = System.Windows.Media.Colors.Black;
 
 		// 0 : No 1: Dot , 2: Line
-		public int GridType { get; set; } = 1;
-		public int SeriesScaleType { get; set; } = 0;
-		public int SeriesDrawType { get; set; } = 2;
+		public int GridType { get; set; } = ChartGrid.DASH;
+		public int SeriesScaleType { get; set; } = Series.TYPE_LOG;
+		public int SeriesDrawType { get; set; } = Series.DRAW_TYPE_POLYGON;
 		public bool UseTimeScale { get; set; } = true;
 
 		
@@ -197,7 +197,7 @@ namespace Chart
 			mChartAreaTopPosition = mChartAreaTopMargin + mChartAreaTopTextHeightSize;
 
 
-			if (SeriesScaleType == 0) // LOG
+			if (SeriesScaleType == Series.TYPE_LOG)
 			{
 				// Both limits must be non-zero for the logarithm; otherwise the scale count is
 				// left as it was.

@@ -76,12 +76,10 @@ namespace Chart
             // clears; the cursor and sub text go on chartAssistCanvas, so moving the cursor never
             // forces a full chart redraw.
             chartArea = new ChartArea(chartAreaCanvas, mChartParam);
-            // The trailing number selects the orientation or role inside ChartGrid and ChartAxis;
-            // the grids use 0 and 1 while the axes use 1 and 2.
-            horizontalGrid = new ChartGrid(chartAreaCanvas, mChartParam, 0);
-            verticalGrid = new ChartGrid(chartAreaCanvas, mChartParam, 1);
-            horizontalAxis = new ChartAxis(chartAreaCanvas, mChartParam, 1);
-            verticalAxis = new ChartAxis(chartAreaCanvas, mChartParam, 2);
+            horizontalGrid = new ChartGrid(chartAreaCanvas, mChartParam, ChartGrid.HORIZONTAL);
+            verticalGrid = new ChartGrid(chartAreaCanvas, mChartParam, ChartGrid.VERTICAL);
+            horizontalAxis = new ChartAxis(chartAreaCanvas, mChartParam, ChartAxis.BOTTOM);
+            verticalAxis = new ChartAxis(chartAreaCanvas, mChartParam, ChartAxis.LEFT);
             mSeriesList = new List<Series>();
             mSetpoint = new Setpoint(chartAreaCanvas, mChartParam);
             mMouseCursor = new MouseCursor(chartAssistCanvas, mChartParam);
@@ -347,7 +345,7 @@ namespace Chart
             mChartParam.VerticalShowRangeMin = min;
             
             //対数の場合、スケール値再算出
-            if (mChartParam.SeriesScaleType == 0)
+            if (mChartParam.SeriesScaleType == Series.TYPE_LOG)
             {
                 mChartParam.VerticalAxisScaleNum = getLogScaleNum(mChartParam.VerticalShowRangeMin, mChartParam.VerticalShowRangeMax);
 
@@ -469,7 +467,7 @@ namespace Chart
         public void SetSetpoint1Value(double value)
         {
             //スケールが対数かつ値が0の場合、対数化できないため1に変更
-            if (mChartParam.SeriesScaleType == 0 && value == 0)
+            if (mChartParam.SeriesScaleType == Series.TYPE_LOG && value == 0)
             {
                 mChartParam.Setpoint1Value = 1;
             }
@@ -487,7 +485,7 @@ namespace Chart
         public void SetSetpoint2Value(double value)
         {
             //スケールが対数かつ値が0の場合、対数化できないため1に変更
-            if (mChartParam.SeriesScaleType == 0 && value == 0)
+            if (mChartParam.SeriesScaleType == Series.TYPE_LOG && value == 0)
             {
                 mChartParam.Setpoint2Value = 1;
             }
@@ -505,7 +503,7 @@ namespace Chart
         public void SetSetpoint3Value(double value)
         {
             //スケールが対数かつ値が0の場合、対数化できないため1に変更
-            if (mChartParam.SeriesScaleType == 0 && value == 0)
+            if (mChartParam.SeriesScaleType == Series.TYPE_LOG && value == 0)
             {
                 mChartParam.Setpoint3Value = 1;
             }

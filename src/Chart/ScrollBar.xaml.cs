@@ -78,8 +78,7 @@ namespace Chart
 
         public void Reset()
         {
-            // 100 equals SCROLLBAR_MAXSIZE, the right end of the track.
-            mScrollBarParam.ScrollBarPosition = 100;
+            mScrollBarParam.ScrollBarPosition = ScrollBarParam.SCROLLBAR_MAXSIZE;
             mScrollBarParam.HorizontalRangeMin = 0;
             mScrollBarParam.HorizontalRangeMax = mScrollBarParam.HorizontalRange;
             cRangePercent = 1;

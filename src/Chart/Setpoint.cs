@@ -158,7 +158,7 @@ namespace Chart
 
         /// <summary>
         /// Maps a value to a canvas Y where the range max is at the top and the range min is at the
-        /// bottom. Scale type 1 is linear and any other value is log10. Linear example: min 0, max
+        /// bottom. Series.TYPE_LINEAR is linear and any other value is log10. Linear example: min 0, max
         /// 100, top 10, height 200, value 25 gives 10 + 200 × 0.75 = 160. Log example: min 1, max
         /// 1000, value 10 is one third of the way up. The log branch needs min and value above
         /// zero, and max must differ from min.
@@ -167,7 +167,7 @@ namespace Chart
         {
             double positionY;
 
-            if(mChartParam.SeriesScaleType == 1)
+            if(mChartParam.SeriesScaleType == Series.TYPE_LINEAR)
             {
                 positionY = mChartParam.ChartAreaTopPosition + mChartParam.ChartAreaHeightSize * (1 - ((value - mChartParam.VerticalShowRangeMin) / (mChartParam.VerticalShowRangeMax - mChartParam.VerticalShowRangeMin)));
             }
