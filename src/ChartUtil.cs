@@ -19,8 +19,7 @@ class ChartUtil
             new Typeface(tb.FontFamily.Source),
             tb.FontSize,
             new SolidColorBrush());
-        double width = formattedText.WidthIncludingTrailingWhitespace;
-        return (int)width;
+        return (int)formattedText.WidthIncludingTrailingWhitespace;
     }
     public static int MeasureTextHeight(TextBlock tb)
     {
@@ -32,8 +31,7 @@ class ChartUtil
             tb.FontSize,
             new SolidColorBrush());
 
-        double height = formattedText.Height;
-        return (int)height;
+        return (int)formattedText.Height;
     }
     /// <summary>
     /// Measures with a new TextBlock's default font family at the given size, not the font of any

@@ -323,7 +323,7 @@ namespace Chart {
                                 // example, with max 10000 the labels read +4, +3, +2 and so on.
                                 // This assumes max is a power of ten and that there are exactly
                                 // N+1 decades in the range.
-                                double value = Math.Log10(mChartParam.VerticalShowRangeMax) - (double)i;
+                                double value = Math.Log10(mChartParam.VerticalShowRangeMax) - i;
                                 if (value == 0) {
                                     block.Text = string.Format("1.0x10+0", 0); //常用対数なのでベースは常に10
                                 } else {

@@ -150,10 +150,9 @@ namespace Chart
 				// Average of the height and width ratios, truncated to two decimals. A baseline of
 				// 800x400 resized to 1000x500 gives 1.25, and 14 * 1.25 = 17.5 becomes font size
 				// 17. Ratios 1.1 and 1.0 give 1.05, so 14.7 becomes 14.
-				double currentRatio = ((((double)((canvas.ActualHeight / mCanvasDefaultHeightSize + canvas.ActualWidth / mCanvasDefaultWidthSize) / 2) * 100)));
+				double currentRatio = (canvas.ActualHeight / mCanvasDefaultHeightSize + canvas.ActualWidth / mCanvasDefaultWidthSize) / 2 * 100;
 				currentRatio = System.Math.Truncate(currentRatio)/100 ;
-				int newFontSize = (int)(mDefaultFontSize * currentRatio) ;
-				mCurrentFontSize = newFontSize;
+				mCurrentFontSize = (int)(mDefaultFontSize * currentRatio);
 			}
 			
 			// VerticalAxisTitle starts as null and must be set before this runs while the title is
@@ -307,7 +306,7 @@ namespace Chart
 		{
 			if (PropertyChanged != null)
 			{
-				PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(info));
+				PropertyChanged(this, new PropertyChangedEventArgs(info));
 			}
 		}
 	}

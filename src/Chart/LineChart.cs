@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Markup;
 using System.Windows;
 using System.Windows.Input;
 
@@ -12,7 +11,7 @@ namespace Chart
     /// <summary>
     /// LineChart.xaml の相互作用ロジック
     /// </summary>
-    public partial class LineChart : UserControl, IComponentConnector
+    public partial class LineChart : UserControl
     {
         /// <summary>
         /// 現在の座標位置をデリゲートにて返す
@@ -169,7 +168,7 @@ namespace Chart
         /// <returns></returns>
         public double GetChartAreaWidthSize()
         {
-            return (double)mChartParam.ChartAreaWidthSize;
+            return mChartParam.ChartAreaWidthSize;
         }
 
         /// <summary>
@@ -178,7 +177,7 @@ namespace Chart
         /// <returns></returns>
         public double GetChartAreaHeightSize()
         {
-            return (double)mChartParam.ChartAreaHeightSize;
+            return mChartParam.ChartAreaHeightSize;
         }
 
         /// <summary>

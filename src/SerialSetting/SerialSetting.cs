@@ -425,7 +425,7 @@ namespace SerialSetting
 					// skipped values are dropped, not queued. An interval of 0 or less writes on
 					// every call. prevWriteTime starts at DateTime.MinValue, so the first call
 					// always writes.
-					if ((System.DateTime.Now - prevWriteTime).TotalSeconds >= (double)interval)
+					if ((System.DateTime.Now - prevWriteTime).TotalSeconds >= interval)
 					{
 						using (System.IO.StreamWriter writer = new System.IO.StreamWriter(file, appendFlag, mEncode))
 						{
@@ -444,7 +444,7 @@ namespace SerialSetting
 		{
 			if (PropertyChanged != null)
 			{
-				PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(info));
+				PropertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(info));
 			}
 		}
 
