@@ -245,7 +245,7 @@ namespace RENBEVIO.Model
 			set
 			{
 				this.mSaveLogFilePath = value;
-				this.NotifyPropertyChanged(("SaveLogFilePath"));
+				this.NotifyPropertyChanged("SaveLogFilePath");
 			}
 		}
 

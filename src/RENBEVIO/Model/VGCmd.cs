@@ -101,26 +101,23 @@ namespace RENBEVIO.Model
         /// </summary>
         public static string getCommand(string command, string value)
         {
-            string str = "00" + command + value;
-            string str2 = getCheckSum(str);
-            return HEADER + str + str2 + "\r";
+            string body = "00" + command + value;
+            return HEADER + body + getCheckSum(body) + "\r";
         }
         /// <summary>
         /// Same framing as the overload with a value, for commands that take no argument.
         /// </summary>
         public static string getCommand(string command)
         {
-            string str = "00" + command;
-            string str2 = getCheckSum(str);
-            return HEADER + str + str2 + "\r";
+            string body = "00" + command;
+            return HEADER + body + getCheckSum(body) + "\r";
         }
         /// <summary>
         /// For commands sent without a checksum; the frame is just ":" + "00" + command + CR.
         /// </summary>
         public static string getCommandNoCheckSum(string command)
         {
-            string str = "00" + command;
-            return HEADER + str + "\r";
+            return HEADER + "00" + command + "\r";
         }
 
         /// <summary>

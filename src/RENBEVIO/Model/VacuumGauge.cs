@@ -460,7 +460,7 @@ namespace RENBEVIO.Model
             {
                 if (mElapsedTime != value)
                 {
-                    mElapsedTime = (value);
+                    mElapsedTime = value;
                     NotifyPropertyChanged("ElapsedTime");
                 }
             }
