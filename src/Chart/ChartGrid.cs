@@ -58,9 +58,9 @@ namespace Chart {
                             tmp.Stroke = new SolidColorBrush(mChartParam.GridColor);
                             tmp.Opacity = 0.5;
 
-                            double i_height = mChartParam.ChartAreaWidthSize / (mChartParam.HorizontalAxisScaleNum + 1);
-                            tmp.X1 = mChartParam.ChartAreaLeftPosition + i_height * i;
-                            tmp.X2 = mChartParam.ChartAreaLeftPosition + i_height * i;
+                            double i_width = mChartParam.ChartAreaWidthSize / (mChartParam.HorizontalAxisScaleNum + 1);
+                            tmp.X1 = mChartParam.ChartAreaLeftPosition + i_width * i;
+                            tmp.X2 = mChartParam.ChartAreaLeftPosition + i_width * i;
                             tmp.Y1 = mChartParam.ChartAreaTopPosition;
                             tmp.Y2 = mChartParam.ChartAreaTopPosition + mChartParam.ChartAreaHeightSize;
                             // A dash of 10 and a gap of 5, in units of stroke thickness, gives 5

@@ -60,10 +60,10 @@ namespace SerialSetting
                 return;
 
             String portName = this.cmbPortName.SelectedItem.ToString();
-            String tmpBarudRate = this.cmbBaudRate.SelectedItem.ToString();
+            String baudRateText = this.cmbBaudRate.SelectedItem.ToString();
             // The last three characters ("bps") are stripped before parsing, so every baud item
             // must end in exactly "bps"; "38400bps" parses to 38400.
-            int baudRate = int.Parse(tmpBarudRate.Substring(0, tmpBarudRate.Length - 3));
+            int baudRate = int.Parse(baudRateText.Substring(0, baudRateText.Length - 3));
 
             if (commManager.Open(portName, baudRate, 1000, EndCode.CR))
             {
